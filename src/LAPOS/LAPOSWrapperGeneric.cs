@@ -367,7 +367,7 @@ namespace MileLio.CreditValidation.LAPOS
                     result.TitularTarjeta = resultTuple.Item2.customerName;
                     result.IDTerminal = resultTuple.Item2.terminalID;
                     result.Respuesta = resultTuple.Item2.hostMessage;
-                    result.AutorizacionManual = !data.Online;
+                    result.AutorizacionManual = !online;
                     result.CodComercio = configData.Sucursal;
                     result.Cuotas = data.Cuotas;
                     result.DevIVATexto = "";
@@ -417,7 +417,7 @@ namespace MileLio.CreditValidation.LAPOS
                     result.TitularTarjeta = resultTuple.Item2.customerName;
                     result.IDTerminal = resultTuple.Item2.terminalID;
                     result.Respuesta = resultTuple.Item2.hostMessage;
-                    result.AutorizacionManual = !data.Online;
+                    result.AutorizacionManual = !online;
                     result.CodComercio = configData.Sucursal;
                     result.Cuotas = data.Cuotas;
                     result.DevIVATexto = "";
