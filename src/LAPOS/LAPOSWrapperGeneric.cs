@@ -11,7 +11,7 @@ namespace MileLio.CreditValidation.LAPOS
     public class LAPOSWrapperGeneric : MileLio.Commons.CreditValidations.CreditValidator
     {
 
-        private const ushort speeed = 19200;
+        private const ushort velocidad = 19200;
         private const ushort byteSize = 8;
         private const char paridad = 'N';
         private const ushort bitParada = 1;
@@ -69,10 +69,10 @@ namespace MileLio.CreditValidation.LAPOS
                     continue;
                 }
 
-                var linea2 = StringUtils.RemoveAllWhiteSpace(linea);
+                var lineaSinEspacios = StringUtils.RemoveAllWhiteSpace(linea);
 
-                var nombreConfig = linea2.Substring(0, linea2.IndexOf("=")).Trim().ToUpper();
-                var valorConfig = linea2.Substring(linea2.IndexOf("=") + 1).Trim().ToUpper();
+                var nombreConfig = lineaSinEspacios.Substring(0, lineaSinEspacios.IndexOf("=")).Trim().ToUpper();
+                var valorConfig = lineaSinEspacios.Substring(lineaSinEspacios.IndexOf("=") + 1).Trim().ToUpper();
 
                 switch (nombreConfig)
                 {
@@ -463,7 +463,7 @@ namespace MileLio.CreditValidation.LAPOS
 
         VPIDisposableWrapper CreateInstance()
         {
-            return new VPIDisposableWrapper("COM" + comPort, speeed, byteSize, paridad, bitParada);
+            return new VPIDisposableWrapper("COM" + comPort, velocidad, byteSize, paridad, bitParada);
         }
 
         static void LogAction(string msg)
