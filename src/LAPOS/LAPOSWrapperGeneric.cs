@@ -260,7 +260,6 @@ namespace MileLio.CreditValidation.LAPOS
             popup.Visibility = System.Windows.Visibility.Visible;
             CreditValidatorParams.MainControl.UpdateLayout(); //que actualice los componentes graficos si es que fue llamado desde un evento de otra ventana
 
-            Commons.CreditValidations.CreditValidatorResult result = null;
             try
             {
                 decimal monto = Math.Round(CreditValidatorParams.Monto, 2);
@@ -324,9 +323,8 @@ namespace MileLio.CreditValidation.LAPOS
                     }
                 }//while
 
-                result = tuplaResultado.Item1;
                 logMsg = logMsg + Environment.NewLine + "\tRetorno:";
-                return result;
+                return tuplaResultado.Item1;
             }
             catch (Exception ex)
             {
